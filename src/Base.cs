@@ -53,10 +53,10 @@ public class Base : MonoBehaviour
         // The game clock counts from this component's first frame. Spammer's spawn times and each
         // note's window are measured against it.
         mTime += Time.deltaTime;
-        // GetButton reports held state, not a fresh press. Every frame a button stays down takes
-        // the front note, or darkens the panel if the queue is empty.
-        buttonUp = Input.GetButton("Fire1");
-        buttonDown = Input.GetButton("Fire2");
+        // GetButtonDown reports only a fresh press, so a button held over several frames judges
+        // one note, or darkens the panel once if the queue is empty.
+        buttonUp = Input.GetButtonDown("Fire1");
+        buttonDown = Input.GetButtonDown("Fire2");
 
         if(buttonUp || buttonDown)
         {
@@ -73,7 +73,7 @@ public class Base : MonoBehaviour
                 nota.proccessTime = mTime;
                 if(nota.sePuedeProcesar)
     {
-                    if(between(nota.minValue, nota.timeMoment, nota.maxValue))
+                    if(between(nota.minValue, nota.proccessTime, nota.maxValue))
                     {
                         if((nota.keyNote == 0 && buttonUp) || (nota.keyNote == 1 && buttonDown))
                         {
