@@ -43,11 +43,12 @@ public class GameTests
 
     static Nota NextInTrigger(Nota after = null)
     {
-        while (Notas().FirstOrDefault(n => n.sePuedeProcesar && n != after) == null)
+        Nota nota;
+        while ((nota = Notas().FirstOrDefault(n => n.sePuedeProcesar && n != after)) == null)
         {
             Engine.Frame(dt);
         }
-        return Notas().First(n => n.sePuedeProcesar && n != after);
+        return nota;
     }
 
     float Alpha()

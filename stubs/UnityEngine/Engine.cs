@@ -44,13 +44,13 @@ namespace UnityEngine
             {
                 foreach (MonoBehaviour behaviour in Behaviours(gameObject))
                 {
-                    if (behaviour != null && !behaviour.started)
-                    {
-                        behaviour.started = true;
-                        Send(behaviour, "Start", null);
-                    }
                     if (behaviour != null)
                     {
+                        if (!behaviour.started)
+                        {
+                            behaviour.started = true;
+                            Send(behaviour, "Start", null);
+                        }
                         Send(behaviour, "Update", null);
                     }
                 }
@@ -122,16 +122,18 @@ namespace UnityEngine
                     if (touching ? contacts.Add((a, b)) : contacts.Remove((a, b)))
                     {
                         string message = touching ? "OnTriggerEnter2D" : "OnTriggerExit2D";
-                        foreach (MonoBehaviour behaviour in Behaviours(a.gameObject))
-                        {
-                            Send(behaviour, message, b);
-                        }
-                        foreach (MonoBehaviour behaviour in Behaviours(b.gameObject))
-                        {
-                            Send(behaviour, message, a);
-                        }
+                        SendAll(a.gameObject, message, b);
+                        SendAll(b.gameObject, message, a);
                     }
                 }
+            }
+        }
+
+        static void SendAll(GameObject gameObject, string message, Collider2D other)
+        {
+            foreach (MonoBehaviour behaviour in Behaviours(gameObject))
+            {
+                Send(behaviour, message, other);
             }
         }
     }
