@@ -58,7 +58,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Replaces the scene with the one registered at the pending index, and wakes it once it is all built.
+        /// Replaces the scene with the one registered at the pending index. Frame wakes it once it is all built.
         /// </summary>
         static void Load()
         {
@@ -69,10 +69,6 @@ namespace UnityEngine
                 gameObject.Remove();
             }
             SceneManager.scenes[index]();
-            foreach (GameObject gameObject in objects.ToArray())
-            {
-                Wake(gameObject);
-            }
         }
 
         internal static void Wake(GameObject gameObject)
