@@ -116,7 +116,7 @@ public class Base : MonoBehaviour
         }
         else
         {
-            // With no button held, the front note counts as a miss once it has left the trigger or
+            // With no fresh press, the front note counts as a miss once it has left the trigger or
             // mTime is outside its window.
             if(notasEnCola.Count > 0)
             {
