@@ -30,7 +30,7 @@ public class Spammer : MonoBehaviour
     public List<DataNote> notas;
 
     /// <summary>
-    /// Converts the chart into spawn data once. Lanes chosen by myFunction are fixed here for the
+    /// Converts the chart into spawn data once. Lanes chosen by randomLane are fixed here for the
     /// whole run.
     /// </summary>
     void Awake()
@@ -76,52 +76,52 @@ public class Spammer : MonoBehaviour
     {
         List<Aux> dataNotes = new List<Aux>();
         dataNotes.Add(new Aux() { time = 0, esArriba = 1, clip = cancionAbajo });
-      dataNotes.Add(new Aux() { time = 3.4286f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 3.4286f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 6.8571f, esArriba = 0, clip = cancionAlto });
-      dataNotes.Add(new Aux() { time = 8.5714f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 8.5714f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 10.2857f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 13.7143f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 18.8571f, esArriba = 0, clip = cancionAlto });
-      dataNotes.Add(new Aux() { time = 20.5714f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 20.5714f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 24f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 27.4286f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 29.1429f, esArriba = 0, clip = cancionAlto });
-      dataNotes.Add(new Aux() { time = 30.8571f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 30.8571f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 44.5714f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 46.5f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 48f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 48.2413f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 49.5f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 50.1429f, esArriba = 1, clip = cancionAbajo });
-      dataNotes.Add(new Aux() { time = 51.4286f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 52.9286f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 53.5714f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 54.8571f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 56.1429f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 57f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 51.4286f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 52.9286f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 53.5714f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 54.8571f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 56.1429f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 57f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 58.2857f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 58.9286f, esArriba = 1, clip = cancionAbajo });
-      dataNotes.Add(new Aux() { time = 60f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 60.6429f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 60f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 60.6429f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 61.7143f, esArriba = 0, clip = cancionAlto });
       dataNotes.Add(new Aux() { time = 62.3571f, esArriba = 0, clip = cancionAlto });
-      dataNotes.Add(new Aux() { time = 63.4286f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 64.0714f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 63.4286f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 64.0714f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 65.1429f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 65.7857f, esArriba = 1, clip = cancionAbajo });
-      dataNotes.Add(new Aux() { time = 66.8571f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 67.5f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 66.8571f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 67.5f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 68.5714f, esArriba = 0, clip = cancionAlto });
       dataNotes.Add(new Aux() { time = 69.2143f, esArriba = 0, clip = cancionAlto });
-      dataNotes.Add(new Aux() { time = 70.2857f, esArriba = myFunction(), clip = cancionMedio });
-      dataNotes.Add(new Aux() { time = 70.9286f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 70.2857f, esArriba = randomLane(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 70.9286f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 72f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 75.4286f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 78.8571f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 82.2857f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 85.7143f, esArriba = 1, clip = cancionAbajo });
       dataNotes.Add(new Aux() { time = 89.1429f, esArriba = 0, clip = cancionAlto });
-      dataNotes.Add(new Aux() { time = 92.5714f, esArriba = myFunction(), clip = cancionMedio });
+      dataNotes.Add(new Aux() { time = 92.5714f, esArriba = randomLane(), clip = cancionMedio });
       dataNotes.Add(new Aux() { time = 96, esArriba = 1, clip = cancionAbajo });
         return dataNotes;
     }
@@ -151,7 +151,7 @@ public class Spammer : MonoBehaviour
         }
     }
 
-    int myFunction()
+    int randomLane()
     {
         // The integer overload excludes the maximum, so this returns 0 or 1.
         return Random.Range(0, 2);
