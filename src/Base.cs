@@ -140,8 +140,7 @@ public class Base : MonoBehaviour
     {
         Color color = panel.color;
         float step = color.a + stepColor* Time.deltaTime;
-        float value = step > maxStep ? maxStep : step;
-        color.a = value;
+        color.a = step > maxStep ? maxStep : step;
         panel.color = color;
     }
     /// <summary>
@@ -151,8 +150,7 @@ public class Base : MonoBehaviour
     {
         Color color = panel.color;
         float step = color.a - stepColor * Time.deltaTime;
-        float value = step < 0 ? 0 : step;
-        color.a = value;
+        color.a = step < 0 ? 0 : step;
         panel.color = color;
     }
     /// <summary>
