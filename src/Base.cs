@@ -72,7 +72,7 @@ public class Base : MonoBehaviour
                 notasEnCola.RemoveAt(0);
                 nota.proccessTime = mTime;
                 if(nota.sePuedeProcesar)
-    {
+                {
                     if(between(nota.minValue, nota.proccessTime, nota.maxValue))
                     {
                         if((nota.keyNote == 0 && buttonUp) || (nota.keyNote == 1 && buttonDown))
@@ -93,19 +93,19 @@ public class Base : MonoBehaviour
                             pulseMessage.GoodMessage(currentBackground != 0);
                         }
                         else
-                {
+                        {
                             BadAwserColor();
                         }
                         
                     }
                     else
-                {
+                    {
                         BadAwserColor();
                     }
                     
                 }
                 else
-            {
+                {
                     BadAwserColor();
                 }
 
